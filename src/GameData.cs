@@ -88,9 +88,11 @@ public class GameData : MonoBehaviour {
 			}
 		}else{
 			// On resume, data is reloaded and offline time is simulated before the living loop
-			// restarts.
+			// restarts; as in Awake, a pet that has not hatched yet does not tick.
 			Load();
-			pet.StartLiving();
+			if(!isFirstTime){
+				pet.StartLiving();
+			}
 		}
 
 	}
@@ -393,12 +395,16 @@ public class GameData : MonoBehaviour {
 
 	public void PredictiveCoroutineStates(){
 
+		// In deep sleep the reminders that EnterDeepSleepMode scheduled are left as they are.
+		if(PlayerPrefs.GetInt("inDeepSleep") == 1){
+			return;
+		}
+
 		CancelAllNotifications();
 
-		// With notifications off, deep sleep, an empty hunger or health bar, or an angry pet, old
-		// reminders are cancelled and none are scheduled.
+		// With notifications off, an empty hunger or health bar, or an angry pet, old reminders
+		// are cancelled and none are scheduled.
 		if(areNotificationsOn == 0 ||
-		   PlayerPrefs.GetInt("inDeepSleep") == 1 ||
 			pet.hungerBar == 0 ||
 			pet.healthBar == 0 ||
 			pet.moodState == Pet.enMoodState.angry){

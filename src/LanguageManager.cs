@@ -89,6 +89,46 @@ public class LanguageManager : MonoBehaviour
                 alreadyPurchasedButtonAds = _english.alreadyPurchasedButtonAds;
                 break;
 
+            case "Spanish":
+                startGamePanel = _spanish.startGamePanel;
+                startRoguelikePanel = _spanish.startRoguelikePanel;
+                achievementsPanel = _spanish.achievementsPanel;
+                IAPPanel = _spanish.IAPPanel;
+                helpPanel = _spanish.helpPanel;
+                populationPanel = _spanish.populationPanel;
+                staticsPanel = _spanish.staticsPanel;
+                aboutPanel = _spanish.aboutPanel;
+                settingsPanel = _spanish.settingsPanel;
+                gameOverPanel = _spanish.gameOverPanel;
+                renameNamePanel = _spanish.renameNamePanel;
+                deepSleepPanel = _spanish.deepSleepPanel;
+                waitForConnectionPanel = _spanish.waitForConnectionPanel;
+                purchaseFailedPanel = _spanish.purchaseFailedPanel;
+                thanksForPurchasePanel = _spanish.thanksForPurchasePanel;
+                removeAdsButton = _spanish.removeAdsButton;
+                alreadyPurchasedButtonAds = _spanish.alreadyPurchasedButtonAds;
+                break;
+
+            case "French":
+                startGamePanel = _french.startGamePanel;
+                startRoguelikePanel = _french.startRoguelikePanel;
+                achievementsPanel = _french.achievementsPanel;
+                IAPPanel = _french.IAPPanel;
+                helpPanel = _french.helpPanel;
+                populationPanel = _french.populationPanel;
+                staticsPanel = _french.staticsPanel;
+                aboutPanel = _french.aboutPanel;
+                settingsPanel = _french.settingsPanel;
+                gameOverPanel = _french.gameOverPanel;
+                renameNamePanel = _french.renameNamePanel;
+                deepSleepPanel = _french.deepSleepPanel;
+                waitForConnectionPanel = _french.waitForConnectionPanel;
+                purchaseFailedPanel = _french.purchaseFailedPanel;
+                thanksForPurchasePanel = _french.thanksForPurchasePanel;
+                removeAdsButton = _french.removeAdsButton;
+                alreadyPurchasedButtonAds = _french.alreadyPurchasedButtonAds;
+                break;
+
             default:
                 startGamePanel = _english.startGamePanel;
                 startRoguelikePanel = _english.startRoguelikePanel;
