@@ -194,7 +194,7 @@ public class GameScene
         }
         catch (FormatException)
         {
-            Console.WriteLine(target + " takes no " + argument);
+            Console.WriteLine(target + " cannot take " + argument);
         }
         catch (TargetInvocationException e)
         {
