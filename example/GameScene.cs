@@ -116,7 +116,7 @@ public class GameScene
         if (type == typeof(GameObject))
         {
             string field = name.Substring(name.IndexOf('.') + 1);
-            GameObject own = Engine.sceneObjects.FirstOrDefault(o => string.Equals(o.name, field, StringComparison.OrdinalIgnoreCase));
+            GameObject own = _scripts.Values.Select(s => s.gameObject).FirstOrDefault(o => string.Equals(o.name, field, StringComparison.OrdinalIgnoreCase));
             return own ?? Add(new GameObject(name, typeof(SpriteRenderer)), ShownFromStart.Contains(name));
         }
         if (typeof(Component).IsAssignableFrom(type))
@@ -159,12 +159,12 @@ public class GameScene
             case null: break;
             case "screen": Console.WriteLine(Screen()); break;
             case "wait": Engine.Run(double.Parse(argument, CultureInfo.InvariantCulture)); break;
-            case "key": Engine.Press(Enum.Parse<KeyCode>(argument)); Engine.Frame(0.02f); break;
+            case "key": Engine.Press(Enum.Parse<KeyCode>(argument)); Engine.Frame(); break;
             case "pause": Engine.Pause(true); break;
-            case "resume": Engine.Pause(false); Engine.Frame(0.02f); break;
+            case "resume": Engine.Pause(false); Engine.Frame(); break;
             case "quit": Engine.Quit(); break;
-            case "set": Set(argument); Engine.Frame(0.02f); break;
-            default: Click(words[0], argument); Engine.Frame(0.02f); break;
+            case "set": Set(argument); Engine.Frame(); break;
+            default: Click(words[0], argument); Engine.Frame(); break;
         }
         return Engine.running;
     }

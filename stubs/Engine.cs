@@ -25,14 +25,11 @@ namespace UnityEngine
         internal static bool quitRequested;
         internal static KeyCode? keyDown;
         static int _frame;
-
         // Simulated seconds since the scene started.
-        public static double time { get; private set; }
+        static double _time;
 
         // False once the application has quit.
         public static bool running { get; private set; }
-
-        public static IReadOnlyList<GameObject> sceneObjects => objects;
 
         // A new start of the program: an empty scene, and the plug-ins' state as a new process has it.
         public static void NewScene()
@@ -40,7 +37,7 @@ namespace UnityEngine
             objects.Clear();
             behaviours.Clear();
             routines.Clear();
-            time = 0;
+            _time = 0;
             _frame = 0;
             quitRequested = false;
             keyDown = null;
@@ -55,18 +52,18 @@ namespace UnityEngine
             Send("Awake");
             Send("Start");
             running = true;
-            Frame(0.02f);
+            Frame();
         }
 
-        public static void Frame(float deltaTime)
+        public static void Frame(float deltaTime = 0.02f)
         {
             _frame++;
-            time += deltaTime;
+            _time += deltaTime;
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
                 if (behaviours.Contains(behaviour) && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                     Send(behaviour, "Update");
             foreach (Routine routine in routines.ToArray())
-                if (routines.Contains(routine) && routine.frame < _frame && time >= routine.until - 1e-6)
+                if (routines.Contains(routine) && routine.frame < _frame && _time >= routine.until - 1e-6)
                     Step(routine);
             keyDown = null;
             if (quitRequested)
@@ -76,8 +73,8 @@ namespace UnityEngine
         // Frames of deltaTime until that many simulated seconds have passed, or the application quits.
         public static void Run(double seconds, float deltaTime = 0.02f)
         {
-            double end = time + seconds - 1e-6;
-            while (running && time < end)
+            double end = _time + seconds - 1e-6;
+            while (running && _time < end)
                 Frame(deltaTime);
         }
 
@@ -107,7 +104,7 @@ namespace UnityEngine
                 return;
             }
             routine.frame = _frame;
-            routine.until = time + (routine.body.Current is WaitForSeconds wait ? wait.seconds : 0);
+            routine.until = _time + (routine.body.Current is WaitForSeconds wait ? wait.seconds : 0);
         }
 
         internal static void Destroy(Object obj)
