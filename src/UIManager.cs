@@ -123,8 +123,8 @@ public class UIManager : MonoBehaviour {
 		//significa que el pet cambio de estado
 		if (_lastStateChecked != _pet.state) {	
 			this._lastStateChecked = _pet.state;
-			ChangeSpriteWhenAction ();
 			SetAllToggleButtonInteractable ();
+			ChangeSpriteWhenAction ();
 		}
 
 		// The population count is only written while its panel is open.

@@ -101,6 +101,7 @@ public class JobTests : GameTest
         Assert.True(indicators.foodContainer.activeSelf);
         Assert.Equal((70, 50f, 63, 82, 29990), (pet.hungerBar, pet.weight, pet.energyBar, pet.healthBar, pet.population));
         Assert.Equal(("+10", "-10 Witness"), (ui.hungerText.text, ui.witnessText.text));
+        Assert.Equal(("foodIconActive", "sleepIconInactive"), (ui.foodButton.sprite.name, ui.sleepButton.sprite.name));
         Do("wait 3");
         Assert.Equal(Pet.enState.idle, pet.state);
         Assert.False(indicators.foodContainer.activeSelf || ui.hungerText.gameObject.activeSelf);
