@@ -35,12 +35,12 @@ public class GameData : MonoBehaviour {
 
 	    pet = GetComponent<Pet>(); 
 
-        // Singleton: a duplicate instance destroys its own object, but the rest of Awake still
-        // runs on it.
+        // Singleton: a duplicate instance destroys its own object and goes no further.
         if (instance == null) {
             instance = this;
         }else if(instance != this) {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
 

@@ -461,9 +461,12 @@ public class PetManager : MonoBehaviour
         pet.healthBar = 80;
         pet.poopOnScreen = 0;
         pet.stinkOnScreen = 0;
+        // The old stage's sprites are hidden before the stage goes back to Baby.
+        EnablePetByState(false);
         pet.stage = Pet.enStage.Baby;
         pet.specie = Pet.enSpecie.Cthulhu;
         pet.state = Pet.enState.idle;
+        SetPetDefaultColor();
         pet.age = 0;
         pet.weight = 45.0f;
         pet.namePet = "Cthulhu";

@@ -109,11 +109,13 @@ public class UIManager : MonoBehaviour {
 		// Bars are refreshed every frame rather than on change events.
 		this.RefreshUI ();
 
-		// The back key quits only from the home screen; from any panel or menu it returns to a
-		// clean screen instead.
+		// The back key quits only from the home screen; from any panel or menu it returns to the
+		// home screen instead, or to a clean screen where the footer is hidden.
 		if (Input.GetKeyDown(KeyCode.Escape)) { 
 			if (this.inHomeScreen) {
 				Application.Quit ();
+			} else if (footerButtons.activeSelf) {
+				HomeScreen ();
 			} else {
 				CleanScreen ();
 			}

@@ -11,9 +11,10 @@ using Xunit;
 public class JobTests : GameTest
 {
     [Fact]
-    public void FirstStartShowsTheStartPanelWithoutLiving()
+    public void FirstStartShowsTheStartPanelWithoutLivingAndTheBackKeyKeepsIt()
     {
         Engine.Run(600, 1);
+        Do("key Escape");
 
         Assert.True(panels.startGamePanel.activeSelf);
         Assert.False(ui.footerButtons.activeSelf);
@@ -264,7 +265,8 @@ public class JobTests : GameTest
         Do("key Escape");
         Assert.False(panels.staticsPanel.activeSelf);
         Assert.EndsWith("Banner ad hidden", output.ToString().Trim());
-        Do("UIManager.CloseButton", "key Escape");
+        Assert.True(ui.touchElements.activeSelf);
+        Do("key Escape");
         Assert.False(Engine.running);
     }
 
@@ -338,6 +340,9 @@ public class JobTests : GameTest
     public void ADeadPetShowsGameOverAndRestartingHatchesANewEgg()
     {
         Hatch();
+        pet.stage = Pet.enStage.Adulthood;
+        Restart();
+        Assert.True(petManager.adultSprite.activeSelf);
         pet.population = 0;
 
         Do("wait 1");
@@ -348,7 +353,7 @@ public class JobTests : GameTest
         Assert.True(petManager.bornSprite.activeSelf);
         Do("wait 5");
         Assert.Equal((Pet.enState.idle, 30000), (pet.state, pet.population));
-        Assert.False(panels.gameOverPanel.activeSelf);
+        Assert.False(panels.gameOverPanel.activeSelf || petManager.adultSprite.activeSelf || petManager.adolescentSprite.activeSelf);
     }
 
     [Fact]
